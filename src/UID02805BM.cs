@@ -936,6 +936,7 @@ namespace Ixlelin.UserPanel
             objCondition = objRetrieveEntity.NewCondition();
             objCondition.Equals("ECN_DT", _Entity.ECN_DT);
 
+            this._DataPermission.TABLE_NAME = "ECNDTLM";
             this._DataPermission.UpdateCondition(objCondition);
 
             EntityObject objEntityObject = Trans.RetrieveEntity(objRetrieveEntity);

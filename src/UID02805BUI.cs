@@ -80,7 +80,7 @@ namespace Ixlelin.UserPanel
                 // When no column is chosen, the lookup text is matched against ECN_DT.
                 _XEventArgs.Data["LOOKUP_COLUMN_NAME"]  = "ECN_DT";
                 _UID02805BV.ZZPanels["UID02805B", "lookup"] = _UID02805BV.ZZLookup;
-                _UID02805BV.ZZPanels["UID02805B", "column"] = _UID02805BV.ZZLookup;
+                _UID02805BV.ZZPanels["UID02805B", "column"] = _UID02805BV.ZZWebOption;
             }
          }
          else if (cDefined_Code == "PICKUP")
@@ -303,6 +303,7 @@ namespace Ixlelin.UserPanel
     public override void OnInit (HttpContext objHttpContext)
     {
       _UID02805BV.OnInit (objHttpContext);
+      oWebWxfPanel        = _UID02805BV.WxfPanel       ;
       DbName              = _UID02805BV.DbName         ;
       DbName              = _UID02805BV.DbName         ;
       ZZEventArgs         = _UID02805BV.ZZEventArgs         ;

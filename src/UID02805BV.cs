@@ -866,6 +866,16 @@ namespace Ixlelin.UserPanel	// UID02805BV
 			}
 		}
 
+		/// <summary>
+		/// The list panel, so that ACTIVETAB can restore its view status.
+		/// </summary>
+		public WebCellsPanel WxfPanel
+		{
+			get {
+				return _WebCellsPanel;
+			}
+		}
+
 		public string ZZLookup
 		{
 			get {
