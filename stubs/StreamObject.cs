@@ -230,7 +230,7 @@ namespace Dot.StreamObject
       _EntityType = tEntityType;
     }
 
-    public Type EntityType
+    internal Type EntityType
     {
       get { return _EntityType; }
     }
@@ -363,9 +363,9 @@ namespace Dot.StreamObject
       List<EntityObject> tEntitys = new List<EntityObject>();
       QueryRows tRows = new QueryRows(this);
       tRows.CommandText = tCriteria.Sql(tMap);
-      tRows.Open();
       try
       {
+        tRows.Open();
         for ( ; !tRows.EOF; tRows.MoveNext())
         {
           EntityObject oEntity = (EntityObject)Activator.CreateInstance(tCriteria.EntityType);
@@ -408,9 +408,9 @@ namespace Dot.StreamObject
         tColumns.Add(tMapping.ColumnName);
       }
       tRows.CommandText.Text = "SELECT " + string.Join(", ", tColumns.ToArray()) + " FROM " + tMap.Table + tMap.Where(tMap.Keys(true), tRows.CommandText, oEntity);
-      tRows.Open();
       try
       {
+        tRows.Open();
         oEntity.Verified = !tRows.EOF;
         if (!tRows.EOF)
         {
@@ -613,15 +613,26 @@ namespace Dot.StreamObject
       _Count++;
     }
 
+    /// <summary>
+    /// Releases what Open took, also when Open failed part way.
+    /// </summary>
     public void Close()
     {
       if (_Reader != null)
       {
         _Reader.Dispose();
-        _Command.Dispose();
-        _Trans.Release(_Connection);
-        _Reader = null;
       }
+      if (_Command != null)
+      {
+        _Command.Dispose();
+      }
+      if (_Connection != null)
+      {
+        _Trans.Release(_Connection);
+      }
+      _Reader = null;
+      _Command = null;
+      _Connection = null;
       _EOF = true;
     }
   }

@@ -34,6 +34,7 @@ public class JobTests
     string cHtml = Screen.Post("ZZPanels", Screen.PANELS, "ZZEventArgs", "RETRIEVE;FIRST", "ZZEventStatus", "VIEW");
     Assert.Equal("ECN2600010001", Screen.Field(cHtml, "Txt_ECNDTLM_ECN_DT"));
     Assert.Equal("Drive shaft", Screen.Field(cHtml, "Txt_VARIABLE_ITEM_NAME01"));
+    Assert.Contains("<span id=\"Txt_ECNDTLM_UZADD_DATE\">2026-11-02 09:00:00</span>", cHtml);
     Assert.Contains("value=\"Edit\"", cHtml);
     Assert.Equal("ECN2600010002", Screen.Field(Screen.Post(Screen.Line(1, "ZZEventArgs", "RETRIEVE;NEXT")), "Txt_ECNDTLM_ECN_DT"));
     Assert.Contains("no next line", Screen.Errors(Screen.Post(Screen.Line(2, "ZZEventArgs", "RETRIEVE;NEXT"))));

@@ -212,9 +212,9 @@ namespace Ixlelin.Framework
       tRows.CommandText.Text = "SELECT " + cColumns + " FROM " + cTable + " " + cRest;
       tRows.CommandText.Parameters.AddRange(tValues);
       List<VContexts> tList = new List<VContexts>();
-      tRows.Open();
       try
       {
+        tRows.Open();
         for ( ; !tRows.EOF; tRows.MoveNext())
         {
           VContexts tRow = new VContexts();

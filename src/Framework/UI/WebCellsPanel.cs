@@ -146,9 +146,9 @@ namespace Ixlelin.Framework.UI
       _Wxf.XDeclareFinal();
       QueryRows tRows = new QueryRows(Trans);
       tRows.CommandText = tQLite.SQLStatement;
-      tRows.Open();
       try
       {
+        tRows.Open();
         for ( ; !tRows.EOF; tRows.MoveNext())
         {
           _Wxf.AddNew();
