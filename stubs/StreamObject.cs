@@ -104,6 +104,19 @@ namespace Dot.StreamObject
     }
 
     /// <summary>
+    /// "SELECT" every mapped column "FROM" the table.
+    /// </summary>
+    public string Select()
+    {
+      List<string> tColumns = new List<string>();
+      foreach (AttributeMapping tMapping in Mappings)
+      {
+        tColumns.Add(tMapping.ColumnName);
+      }
+      return "SELECT " + string.Join(", ", tColumns.ToArray()) + " FROM " + Table;
+    }
+
+    /// <summary>
     /// The mapped column that "COLUMN" or "TABLE.COLUMN" names; anything else is refused.
     /// </summary>
     public string Column(string cName)
@@ -259,12 +272,7 @@ namespace Dot.StreamObject
     internal SQLStatement Sql(EntityMap tMap)
     {
       SQLStatement tStatement = new SQLStatement();
-      List<string> tColumns = new List<string>();
-      foreach (AttributeMapping tMapping in tMap.Mappings)
-      {
-        tColumns.Add(tMapping.ColumnName);
-      }
-      tStatement.Text = "SELECT " + string.Join(", ", tColumns.ToArray()) + " FROM " + tMap.Table;
+      tStatement.Text = tMap.Select();
       List<string> tTerms = new List<string>();
       foreach (Condition tCondition in _Conditions)
       {
@@ -401,13 +409,7 @@ namespace Dot.StreamObject
     {
       EntityMap tMap = new EntityMap(oEntity.GetType());
       QueryRows tRows = new QueryRows(this);
-      tRows.CommandText = new SQLStatement();
-      List<string> tColumns = new List<string>();
-      foreach (AttributeMapping tMapping in tMap.Mappings)
-      {
-        tColumns.Add(tMapping.ColumnName);
-      }
-      tRows.CommandText.Text = "SELECT " + string.Join(", ", tColumns.ToArray()) + " FROM " + tMap.Table + tMap.Where(tMap.Keys(true), tRows.CommandText, oEntity);
+      tRows.CommandText.Text = tMap.Select() + tMap.Where(tMap.Keys(true), tRows.CommandText, oEntity);
       try
       {
         tRows.Open();

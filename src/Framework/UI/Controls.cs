@@ -142,8 +142,18 @@ namespace Ixlelin.Framework.UI
       if (Hidden)
       {
         objTextWriter.Write("<input type=\"hidden\" name=\"" + HttpUtility.HtmlEncode(_Name) + "\" value=\"" + HttpUtility.HtmlEncode(_Text) + "\">");
-        return;
       }
+      else
+      {
+        RenderInput(objTextWriter, cViewStatus, tTrans);
+      }
+    }
+
+    /// <summary>
+    /// The control as shown: editable, or read-only but posted.
+    /// </summary>
+    protected virtual void RenderInput(HtmlTextWriter objTextWriter, string cViewStatus, StreamContext tTrans)
+    {
       bool bEditable = Editable(cViewStatus);
       objTextWriter.Write("<input type=\"" + _InputType + "\" name=\"" + HttpUtility.HtmlEncode(_Name) + "\" value=\"" + HttpUtility.HtmlEncode(_Text) + "\""
         + (_Length > 0 ? " maxlength=\"" + _Length + "\" size=\"" + _Length + "\"" : "")
@@ -187,13 +197,8 @@ namespace Ixlelin.Framework.UI
 
   public class WebMemoBox : AComponent
   {
-    public override void Render(HtmlTextWriter objTextWriter, string cViewStatus, StreamContext tTrans)
+    protected override void RenderInput(HtmlTextWriter objTextWriter, string cViewStatus, StreamContext tTrans)
     {
-      if (Hidden)
-      {
-        base.Render(objTextWriter, cViewStatus, tTrans);
-        return;
-      }
       objTextWriter.Write("<textarea name=\"" + HttpUtility.HtmlEncode(Name) + "\" rows=\"" + Math.Max(Height, 3) + "\" cols=\"" + Math.Max(Length, 20) + "\""
         + (Length > 0 ? " maxlength=\"" + Length + "\"" : "") + (Editable(cViewStatus) ? "" : " readonly") + ">"
         + HttpUtility.HtmlEncode(Text) + "</textarea>");
@@ -205,13 +210,8 @@ namespace Ixlelin.Framework.UI
   /// </summary>
   public class WebCheckBox : AComponent
   {
-    public override void Render(HtmlTextWriter objTextWriter, string cViewStatus, StreamContext tTrans)
+    protected override void RenderInput(HtmlTextWriter objTextWriter, string cViewStatus, StreamContext tTrans)
     {
-      if (Hidden)
-      {
-        base.Render(objTextWriter, cViewStatus, tTrans);
-        return;
-      }
       objTextWriter.Write("<input type=\"checkbox\" name=\"" + HttpUtility.HtmlEncode(Name) + "\" value=\"Y\""
         + (Text == "Y" ? " checked" : "") + (Editable(cViewStatus) ? "" : " onclick=\"return false;\"") + ">");
     }
@@ -222,7 +222,7 @@ namespace Ixlelin.Framework.UI
   /// </summary>
   public class WebCaption : AComponent
   {
-    public override void Render(HtmlTextWriter objTextWriter, string cViewStatus, StreamContext tTrans)
+    protected override void RenderInput(HtmlTextWriter objTextWriter, string cViewStatus, StreamContext tTrans)
     {
       objTextWriter.Write("<span id=\"" + HttpUtility.HtmlEncode(Name) + "\">" + HttpUtility.HtmlEncode(Text) + "</span>");
     }
