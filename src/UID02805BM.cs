@@ -419,7 +419,7 @@ namespace Ixlelin.UserPanel
 
             QueryRows crows = new QueryRows(Trans);
             crows.CommandText  = oZZQLite.SQLStatement;
-            crows.Top = 10;
+            crows.Top = oZZSQLStatement.Restrict;
             crows.Open();
 
             Wxf cWxf = new Wxf();

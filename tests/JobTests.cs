@@ -152,6 +152,12 @@ public class JobTests
     Assert.Single(oEntity.Wxf.Rows);
     Assert.Equal("ECN2600010002", oEntity.Wxf.Rows[0]["ECN_DT"]);
     Assert.Equal(new UID02805BE { ECN_DT = "ECN2600010002" }.PK_DATA, oEntity.Wxf.Rows[0]["PK_DATA"]);
+
+    // A page larger than ten rows is not cut to ten.
+    Screen.Exec("WITH RECURSIVE N(I) AS (SELECT 3 UNION ALL SELECT I + 1 FROM N WHERE I < 14) INSERT INTO ECNDTLM (ECN_NO, SERIAL_NO, ECN_DT, ITEM_NO)"
+      + " SELECT 'ECN260001', I, 'ECN26000100' || printf('%02d', I), 'P-300' FROM N;");
+    tArgs.Top = 20;
+    Assert.Equal(13, oModel.Search(tArgs, new UID02805BE()).Wxf.Rows.Count);
   }
 
   [Fact]
