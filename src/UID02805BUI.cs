@@ -151,8 +151,7 @@ namespace Ixlelin.UserPanel
      }
     public override void OnDefault ()
     {
-      UID02805BE  tUID02805BE = new UID02805BE();
-      tUID02805BE = _UID02805BM.Default (_UID02805BV.Entity);
+      UID02805BE  tUID02805BE = _UID02805BM.Default (_UID02805BV.Entity);
       // Commit happens only when the model reports no exceptions. When there are exceptions, the
       // entity on screen is kept for correction and the transaction is closed uncommitted in
       // Process.
@@ -167,8 +166,7 @@ namespace Ixlelin.UserPanel
       }
     public override void OnUpdate ()
     {
-      UID02805BE  tUID02805BE = new UID02805BE ();
-      tUID02805BE = _UID02805BM.Update (_UID02805BV.Entity);
+      UID02805BE  tUID02805BE = _UID02805BM.Update (_UID02805BV.Entity);
       ZZTrace.Debug (ZFILE_NAME, "...123456...DATA_STATUS_CODE2 " + tUID02805BE.DATA_STATUS_CODE);
       foreach (LogisticException objLogisticException in tUID02805BE.Exceptions)
       {
@@ -188,8 +186,7 @@ namespace Ixlelin.UserPanel
       }
     public override void OnAddNew  ()
      {
-      UID02805BE  tUID02805BE = new UID02805BE ();
-      tUID02805BE = _UID02805BM.AddNew (_UID02805BV.Entity);
+      UID02805BE  tUID02805BE = _UID02805BM.AddNew (_UID02805BV.Entity);
       ZZTrace.Debug (ZFILE_NAME, "...123456...DATA_STATUS_CODE2 " + tUID02805BE.DATA_STATUS_CODE);
       foreach (LogisticException objLogisticException in tUID02805BE.Exceptions)
       {
@@ -209,8 +206,7 @@ namespace Ixlelin.UserPanel
       }
     public override void OnDelete  ()
     {
-      UID02805BE  tUID02805BE = new UID02805BE ();
-      tUID02805BE = _UID02805BM.Delete (_UID02805BV.Entity);
+      UID02805BE  tUID02805BE = _UID02805BM.Delete (_UID02805BV.Entity);
       if (tUID02805BE.Exceptions.Count == 0)
       {
         Trans.Commit ();
@@ -304,7 +300,6 @@ namespace Ixlelin.UserPanel
     {
       _UID02805BV.OnInit (objHttpContext);
       oWebWxfPanel        = _UID02805BV.WxfPanel       ;
-      DbName              = _UID02805BV.DbName         ;
       DbName              = _UID02805BV.DbName         ;
       ZZEventArgs         = _UID02805BV.ZZEventArgs         ;
       ZZVIEW_STATUS_CODE  = _UID02805BV.ZZVIEW_STATUS_CODE  ;
