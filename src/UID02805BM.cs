@@ -427,8 +427,7 @@ namespace Ixlelin.UserPanel
 
             foreach (AttributeMapping attr_map in oZZQLite.AttributeMappings)
             {
-                AttributeMapping _attr_map = attr_map;
-                cWxf.XDeclare(_attr_map);
+                cWxf.XDeclare(attr_map);
             }
             cWxf.XDeclareFinal();
 
@@ -449,18 +448,17 @@ namespace Ixlelin.UserPanel
                 int i = 0;
                 foreach (AttributeMapping attr_map in oZZQLite.AttributeMappings)
                 {
-                	AttributeMapping _attr_map = attr_map;
                     Object     o = crows[i];
-                    cWxf[_attr_map.Name] = o;
+                    cWxf[attr_map.Name] = o;
 	            
-                    cZZCOLUMN.getDefault(_attr_map.TableName, _attr_map.ColumnName);
+                    cZZCOLUMN.getDefault(attr_map.TableName, attr_map.ColumnName);
                     if(cZZCOLUMN.PK_COLUMN_BIT)
                     {
                     	if (pk_data != "")
                         {
                             pk_data += "|";
                         }
-                        pk_data += ZZGeneral.Base64Encoder(_attr_map.ColumnName + "=" + o);
+                        pk_data += ZZGeneral.Base64Encoder(attr_map.ColumnName + "=" + o);
                     }
 
                     i++;
@@ -634,7 +632,7 @@ namespace Ixlelin.UserPanel
             }
             else
             {
-            	ECNDTLMEntity objECNDTLMEntity = (ECNDTLMEntity)objEntitys[0];
+            	ECNDTLMEntity objECNDTLMEntity = objEntitys[0];
                 ZZTrace.IXLELIN_DEBUG_LOG = true;
                 
                 _Entity.ECN_NO = objECNDTLMEntity.ECN_NO;
@@ -940,7 +938,7 @@ namespace Ixlelin.UserPanel
             this._DataPermission.UpdateCondition(objCondition);
 
             EntityObject objEntityObject = Trans.RetrieveEntity(objRetrieveEntity);
-            if ((Object)objEntityObject != null)
+            if (objEntityObject != null)
             {
                 ECNDTLMEntity objECNDTLMEntity = (ECNDTLMEntity)objEntityObject;
 
@@ -1096,7 +1094,7 @@ namespace Ixlelin.UserPanel
             this._DataPermission.DeleteCondition(objCondition);
 
             EntityObject objEntityObject = Trans.RetrieveEntity(objRetrieveEntity);
-            if ((Object)objEntityObject != null)
+            if (objEntityObject != null)
             {
                 if (objEntityObject.Verified)
                 {
