@@ -115,10 +115,10 @@ namespace Ixlelin.UserPanel
                 }
                 else
                 {
-                    PARTBLMEntity objStkCodeTblEntity = (PARTBLMEntity)objEntityContainer[0];
-                    if (objStkCodeTblEntity.Verified)
+                    PARTBLMEntity objPARTBLMEntity = (PARTBLMEntity)objEntityContainer[0];
+                    if (objPARTBLMEntity.Verified)
                     {
-                    	_Entity.ASSM_NO = objStkCodeTblEntity.ITEM_NO;
+                    	_Entity.ASSM_NO = objPARTBLMEntity.ITEM_NO;
                     }
                     else
                     {
@@ -147,10 +147,10 @@ namespace Ixlelin.UserPanel
                 }
                 else
                 {
-                    PARTBLMEntity objStkCodeTblEntity = (PARTBLMEntity)objEntityContainer[0];
-                    if (objStkCodeTblEntity.Verified)
+                    PARTBLMEntity objPARTBLMEntity = (PARTBLMEntity)objEntityContainer[0];
+                    if (objPARTBLMEntity.Verified)
                     {
-                    	_Entity.ASSM_NO = objStkCodeTblEntity.ITEM_NO;
+                    	_Entity.ASSM_NO = objPARTBLMEntity.ITEM_NO;
                     }
                     else
                     {
@@ -178,10 +178,10 @@ namespace Ixlelin.UserPanel
                 }
                 else
                 {
-                    PARTBLMEntity objStkCodeTblEntity = (PARTBLMEntity)objEntityContainer[0];
-                    if (objStkCodeTblEntity.Verified)
+                    PARTBLMEntity objPARTBLMEntity = (PARTBLMEntity)objEntityContainer[0];
+                    if (objPARTBLMEntity.Verified)
                     {
-                    	_Entity.ITEM_NO = objStkCodeTblEntity.ITEM_NO;
+                    	_Entity.ITEM_NO = objPARTBLMEntity.ITEM_NO;
                     }
                     else
                     {
@@ -209,10 +209,10 @@ namespace Ixlelin.UserPanel
                 }
                 else
                 {
-                    PARTBLMEntity objStkCodeTblEntity = (PARTBLMEntity)objEntityContainer[0];
-                    if (objStkCodeTblEntity.Verified)
+                    PARTBLMEntity objPARTBLMEntity = (PARTBLMEntity)objEntityContainer[0];
+                    if (objPARTBLMEntity.Verified)
                     {
-                    	_Entity.ITEM_NO = objStkCodeTblEntity.ITEM_NO;
+                    	_Entity.ITEM_NO = objPARTBLMEntity.ITEM_NO;
                     }
                     else
                     {
@@ -316,13 +316,13 @@ namespace Ixlelin.UserPanel
                 ZZTrace.Debug(ZFILE_NAME, "PARTBLM" + objEntityContainer.Count);
                 if (objEntityContainer.Count > 0)
                 {
-                    PARTBLMEntity objStkCodeTblEntity = (PARTBLMEntity)objEntityContainer[0];
-                    if (objStkCodeTblEntity.Verified)
+                    PARTBLMEntity objPARTBLMEntity = (PARTBLMEntity)objEntityContainer[0];
+                    if (objPARTBLMEntity.Verified)
                     {
-                         _Entity.ASSM_NO = objStkCodeTblEntity.ITEM_NO;
-                         _Entity.ASSM_NAME01 = objStkCodeTblEntity.ITEM_NAME01;
-                         _Entity.ASSM_NAME02 = objStkCodeTblEntity.ITEM_NAME02;
-                         _Entity.ASSM_UOM = objStkCodeTblEntity.UOM_CODE;
+                         _Entity.ASSM_NO = objPARTBLMEntity.ITEM_NO;
+                         _Entity.ASSM_NAME01 = objPARTBLMEntity.ITEM_NAME01;
+                         _Entity.ASSM_NAME02 = objPARTBLMEntity.ITEM_NAME02;
+                         _Entity.ASSM_UOM = objPARTBLMEntity.UOM_CODE;
                     }
                     else
                     {
@@ -349,14 +349,14 @@ namespace Ixlelin.UserPanel
                 ZZTrace.Debug(ZFILE_NAME, "PARTBLM" + objEntityContainer.Count);
                 if (objEntityContainer.Count > 0)
                 {
-                    PARTBLMEntity objStkCodeTblEntity = (PARTBLMEntity)objEntityContainer[0];
-                    if (objStkCodeTblEntity.Verified)
+                    PARTBLMEntity objPARTBLMEntity = (PARTBLMEntity)objEntityContainer[0];
+                    if (objPARTBLMEntity.Verified)
                     {
-                         _Entity.ITEM_NO = objStkCodeTblEntity.ITEM_NO;
-                         _Entity.ITEM_NAME01 = objStkCodeTblEntity.ITEM_NAME01;
-                         _Entity.ITEM_NAME02 = objStkCodeTblEntity.ITEM_NAME02;
-                         _Entity.UOM_CODE = objStkCodeTblEntity.UOM_CODE;
-                         _Entity.UOM_ENG = objStkCodeTblEntity.UOM_CODE;
+                         _Entity.ITEM_NO = objPARTBLMEntity.ITEM_NO;
+                         _Entity.ITEM_NAME01 = objPARTBLMEntity.ITEM_NAME01;
+                         _Entity.ITEM_NAME02 = objPARTBLMEntity.ITEM_NAME02;
+                         _Entity.UOM_CODE = objPARTBLMEntity.UOM_CODE;
+                         _Entity.UOM_ENG = objPARTBLMEntity.UOM_CODE;
                     }
                     else
                     {
@@ -556,19 +556,19 @@ namespace Ixlelin.UserPanel
                     String lookup_column_name = objEventArgs.Data["LOOKUP_COLUMN_NAME"];
                     String lookup_data        = objEventArgs.Data["LOOKUP_DATA"];
                     lookup_column_name += ";";
-                    String[] lookup_coulmns   = null;
-                    String lookup_coulmn      = null;
-                    lookup_coulmns= lookup_column_name.Split(';');
+                    String[] lookup_columns   = null;
+                    String lookup_column      = null;
+                    lookup_columns= lookup_column_name.Split(';');
                     Condition cSubCondition;
-                    for(int i= 0; i<lookup_coulmns.Length; i++)
+                    for(int i= 0; i<lookup_columns.Length; i++)
                     {
-                        lookup_coulmn = lookup_coulmns[i];
+                        lookup_column = lookup_columns[i];
                         if(objEventArgs.Data.Count > 1)
                         {
                             cSubCondition = objCondition.NewCondition();
-                            cSubCondition.Expression(lookup_coulmn, lookup_data);
+                            cSubCondition.Expression(lookup_column, lookup_data);
                         }else{
-                            objCondition.Expression(lookup_coulmn, lookup_data);
+                            objCondition.Expression(lookup_column, lookup_data);
                         }
                     }
                     objCriteriaRetrieve.OrderBy("ECN_DT", OrderByAsc);
@@ -677,13 +677,13 @@ namespace Ixlelin.UserPanel
 	                ZZTrace.Debug(ZFILE_NAME, "PARTBLM" + objEntityContainer.Count);
 	                if (objEntityContainer.Count > 0)
 	                {
-	                    PARTBLMEntity objStkCodeTblEntity = (PARTBLMEntity)objEntityContainer[0];
-	                    if (objStkCodeTblEntity.Verified)
+	                    PARTBLMEntity objPARTBLMEntity = (PARTBLMEntity)objEntityContainer[0];
+	                    if (objPARTBLMEntity.Verified)
 	                    {
-	                         _Entity.ASSM_NO = objStkCodeTblEntity.ITEM_NO;
-	                         _Entity.ASSM_NAME01 = objStkCodeTblEntity.ITEM_NAME01;
-	                         _Entity.ASSM_NAME02 = objStkCodeTblEntity.ITEM_NAME02;
-	                         _Entity.ASSM_UOM = objStkCodeTblEntity.UOM_CODE;
+	                         _Entity.ASSM_NO = objPARTBLMEntity.ITEM_NO;
+	                         _Entity.ASSM_NAME01 = objPARTBLMEntity.ITEM_NAME01;
+	                         _Entity.ASSM_NAME02 = objPARTBLMEntity.ITEM_NAME02;
+	                         _Entity.ASSM_UOM = objPARTBLMEntity.UOM_CODE;
 	                    }
 	                    else
 	                    {
@@ -710,13 +710,13 @@ namespace Ixlelin.UserPanel
 	                ZZTrace.Debug(ZFILE_NAME, "PARTBLM" + objEntityContainer.Count);
 	                if (objEntityContainer.Count > 0)
 	                {
-	                    PARTBLMEntity objStkCodeTblEntity = (PARTBLMEntity)objEntityContainer[0];
-	                    if (objStkCodeTblEntity.Verified)
+	                    PARTBLMEntity objPARTBLMEntity = (PARTBLMEntity)objEntityContainer[0];
+	                    if (objPARTBLMEntity.Verified)
 	                    {
-	                         _Entity.ITEM_NO = objStkCodeTblEntity.ITEM_NO;
-	                         _Entity.ITEM_NAME01 = objStkCodeTblEntity.ITEM_NAME01;
-	                         _Entity.ITEM_NAME02 = objStkCodeTblEntity.ITEM_NAME02;
-	                         _Entity.UOM_CODE = objStkCodeTblEntity.UOM_CODE;
+	                         _Entity.ITEM_NO = objPARTBLMEntity.ITEM_NO;
+	                         _Entity.ITEM_NAME01 = objPARTBLMEntity.ITEM_NAME01;
+	                         _Entity.ITEM_NAME02 = objPARTBLMEntity.ITEM_NAME02;
+	                         _Entity.UOM_CODE = objPARTBLMEntity.UOM_CODE;
 	                    }
 	                    else
 	                    {
@@ -841,13 +841,13 @@ namespace Ixlelin.UserPanel
                 ZZTrace.Debug(ZFILE_NAME, "PARTBLM" + objEntityContainer.Count);
                 if (objEntityContainer.Count > 0)
                 {
-                    PARTBLMEntity objStkCodeTblEntity = (PARTBLMEntity)objEntityContainer[0];
-                    if (objStkCodeTblEntity.Verified)
+                    PARTBLMEntity objPARTBLMEntity = (PARTBLMEntity)objEntityContainer[0];
+                    if (objPARTBLMEntity.Verified)
                     {
-                         _Entity.ASSM_NO = objStkCodeTblEntity.ITEM_NO;
-                         _Entity.ASSM_NAME01 = objStkCodeTblEntity.ITEM_NAME01;
-                         _Entity.ASSM_NAME02 = objStkCodeTblEntity.ITEM_NAME02;
-                         _Entity.ASSM_UOM = objStkCodeTblEntity.UOM_CODE;
+                         _Entity.ASSM_NO = objPARTBLMEntity.ITEM_NO;
+                         _Entity.ASSM_NAME01 = objPARTBLMEntity.ITEM_NAME01;
+                         _Entity.ASSM_NAME02 = objPARTBLMEntity.ITEM_NAME02;
+                         _Entity.ASSM_UOM = objPARTBLMEntity.UOM_CODE;
                     }
                     else
                     {
@@ -874,13 +874,13 @@ namespace Ixlelin.UserPanel
                 ZZTrace.Debug(ZFILE_NAME, "PARTBLM" + objEntityContainer.Count);
                 if (objEntityContainer.Count > 0)
                 {
-                    PARTBLMEntity objStkCodeTblEntity = (PARTBLMEntity)objEntityContainer[0];
-                    if (objStkCodeTblEntity.Verified)
+                    PARTBLMEntity objPARTBLMEntity = (PARTBLMEntity)objEntityContainer[0];
+                    if (objPARTBLMEntity.Verified)
                     {
-                        _Entity.ITEM_NO = objStkCodeTblEntity.ITEM_NO;
-                        _Entity.ITEM_NAME01 = objStkCodeTblEntity.ITEM_NAME01;
-                        _Entity.ITEM_NAME02 = objStkCodeTblEntity.ITEM_NAME02;
-                        _Entity.UOM_CODE = objStkCodeTblEntity.UOM_CODE;
+                        _Entity.ITEM_NO = objPARTBLMEntity.ITEM_NO;
+                        _Entity.ITEM_NAME01 = objPARTBLMEntity.ITEM_NAME01;
+                        _Entity.ITEM_NAME02 = objPARTBLMEntity.ITEM_NAME02;
+                        _Entity.UOM_CODE = objPARTBLMEntity.UOM_CODE;
                     }
                     else
                     {
@@ -986,13 +986,13 @@ namespace Ixlelin.UserPanel
                         ZZTrace.Debug(ZFILE_NAME, "PARTBLM" + objEntityContainer.Count);
                         if (objEntityContainer.Count > 0)
                         {
-                            PARTBLMEntity objStkCodeTblEntity = (PARTBLMEntity)objEntityContainer[0];
-                            if (objStkCodeTblEntity.Verified)
+                            PARTBLMEntity objPARTBLMEntity = (PARTBLMEntity)objEntityContainer[0];
+                            if (objPARTBLMEntity.Verified)
                             {
-                                 _Entity.ASSM_NO = objStkCodeTblEntity.ITEM_NO;
-                                 _Entity.ASSM_NAME01 = objStkCodeTblEntity.ITEM_NAME01;
-                                 _Entity.ASSM_NAME02 = objStkCodeTblEntity.ITEM_NAME02;
-                                 _Entity.ASSM_UOM = objStkCodeTblEntity.UOM_CODE;
+                                 _Entity.ASSM_NO = objPARTBLMEntity.ITEM_NO;
+                                 _Entity.ASSM_NAME01 = objPARTBLMEntity.ITEM_NAME01;
+                                 _Entity.ASSM_NAME02 = objPARTBLMEntity.ITEM_NAME02;
+                                 _Entity.ASSM_UOM = objPARTBLMEntity.UOM_CODE;
                             }
                             else
                             {
@@ -1019,13 +1019,13 @@ namespace Ixlelin.UserPanel
                         ZZTrace.Debug(ZFILE_NAME, "PARTBLM" + objEntityContainer.Count);
                         if (objEntityContainer.Count > 0)
                         {
-                            PARTBLMEntity objStkCodeTblEntity = (PARTBLMEntity)objEntityContainer[0];
-                            if (objStkCodeTblEntity.Verified)
+                            PARTBLMEntity objPARTBLMEntity = (PARTBLMEntity)objEntityContainer[0];
+                            if (objPARTBLMEntity.Verified)
                             {
-                                 _Entity.ITEM_NO = objStkCodeTblEntity.ITEM_NO;
-                                 _Entity.ITEM_NAME01 = objStkCodeTblEntity.ITEM_NAME01;
-                                 _Entity.ITEM_NAME02 = objStkCodeTblEntity.ITEM_NAME02;
-                                 _Entity.UOM_CODE = objStkCodeTblEntity.UOM_CODE;
+                                 _Entity.ITEM_NO = objPARTBLMEntity.ITEM_NO;
+                                 _Entity.ITEM_NAME01 = objPARTBLMEntity.ITEM_NAME01;
+                                 _Entity.ITEM_NAME02 = objPARTBLMEntity.ITEM_NAME02;
+                                 _Entity.UOM_CODE = objPARTBLMEntity.UOM_CODE;
                             }
                             else
                             {
