@@ -1118,10 +1118,10 @@ namespace Ixlelin.UserPanel
         /// <summary>
         /// User Define Method declare to Custom 
         /// </summary>
-		/// <param name="cMethod">XEventArgs</param>
+		/// <param name="objEventArgs">XEventArgs</param>
 		/// <param name="_Entity">UID02805BE</param>
 		/// <returns>UID02805BE</returns>
-        public UID02805BE UserDefine(XEventArgs cMethod, UID02805BE _Entity) //User Defined
+        public UID02805BE UserDefine(XEventArgs objEventArgs, UID02805BE _Entity) //User Defined
         {
             return _Entity;
 		}
