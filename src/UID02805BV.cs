@@ -715,7 +715,6 @@ namespace Ixlelin.UserPanel	// UID02805BV
 			objECNDTLM_XUID_CODE.Caption = _Captions.Caption(UID_CODE,"lbl_XUID_CODE");
 			objECNDTLM_XUID_CODE.Text = "UID02805B";
 			oXForm.AuthObject(objECNDTLM_XUID_CODE);
-			string lbl_xuid_code = _Captions.Caption(UID_CODE, "lbl_XUID_CODE");
 			// Dependencies are attached after every control, including custom and security ones,
 			// has been added to the form.
 			objDepend.Process();
